@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -19,5 +20,65 @@ public class Tests
         PlayerLoop.RunFrame(1);
         Assert.Equal("8-Tempo", SceneManager.loadedScene);
         Assert.Equal("0:13", Program.text.text);
+    }
+
+    [Fact]
+    public void StageShufflesShowsTurnsBackAndIgnoresClicksInPause()
+    {
+        SceneManager.LoadScene("1-Fase");
+        var stage = Program.stage;
+        var front = stage.frontCard;
+        float[] slots = { 0, 1, 2, 3, 4, 5, 6, 7 };
+        stage.cardLocksX = (float[])slots.Clone();
+        stage.cardLocksY = (float[])slots.Clone();
+        PlayerLoop.RunFrame(65.4f);
+        Assert.Equal("1:05", stage.myTimer.text);
+        var at = stage.backCard.Select(b => b.transform.localPosition);
+        Assert.All(at, p => Assert.Equal(p.x, p.y));
+        Assert.Equal(slots, at.Select(p => p.x).OrderBy(x => x));
+        stage.CardCaptor(0);
+        stage.CardCaptor(2);
+        PlayerLoop.RunFrame(0.5f);
+        stage.CardCaptor(0);
+        Assert.True(front[0].activeSelf && front[2].activeSelf);
+        PlayerLoop.RunFrame(0.5f);
+        Assert.False(front[0].activeSelf || front[2].activeSelf);
+        stage.CardCaptor(3);
+        Assert.True(front[3].activeSelf);
+        stage.CardCaptor(3);
+        Assert.False(front[3].activeSelf);
+    }
+
+    [Fact]
+    public void ScreensChangeAndQuit()
+    {
+        SceneManager.LoadScene("0-Menu");
+        var menu = Program.buttons;
+        menu.chamarTela("8-Tempo");
+        Assert.DoesNotContain(menu.gameObject, SceneManager.objects);
+        Program.buttons.chamarTela("9-Nada");
+        Assert.Equal("8-Tempo", SceneManager.loadedScene);
+        Program.buttons.FecharJogo();
+        Assert.False(Application.isPlaying);
+    }
+
+    [Fact]
+    public void MusicSurvivesSceneChange()
+    {
+        SceneManager.LoadScene("0-Menu");
+        PlayerLoop.RunFrame(0);
+        Program.buttons.chamarTela("1-Fase");
+        Assert.Contains(Program.music.gameObject, SceneManager.objects);
+        Assert.False(Program.music.mute);
+    }
+
+    [Fact]
+    public void SoundButtonFlipsMute()
+    {
+        SceneManager.LoadScene("0-Menu");
+        Program.som.ligaDesligaSom();
+        Assert.True(Program.music.mute);
+        Program.som.ligaDesligaSom();
+        Assert.False(Program.music.mute);
     }
 }

@@ -149,6 +149,7 @@ public class CardMatching : MonoBehaviour
         matchedUp = matchedUp + 2;
         flag = true;
         // Runs the completion check at once, without waiting for the next frame.
+        timeLeft -= Time.deltaTime;
         Update();
     }
 
@@ -159,6 +160,7 @@ public class CardMatching : MonoBehaviour
         cardBb.SetActive(false);
         currentIndex = 0;
         flag=true;
+        timeLeft -= Time.deltaTime;
         Update();
     }
 }

@@ -35,13 +35,13 @@ namespace UnityEngine
     public class Transform : Component { public Vector3 localPosition; }
     public class AudioSource : Component { public bool mute; }
 
-    public struct Vector3 { public float x, y; public Vector3(float x, float y) { this.x = x; this.y = y; } }
+    public record struct Vector3(float x, float y);
 
     public class MonoBehaviour : Component { public void StartCoroutine(IEnumerator routine) => PlayerLoop.Resume(this, routine); }
-    public class WaitForSeconds { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-    public class WaitForSecondsRealtime : WaitForSeconds { public WaitForSecondsRealtime(float seconds) : base(seconds) { } }
+    public class WaitForSeconds(float seconds) { internal float seconds = seconds; }
+    public class WaitForSecondsRealtime(float seconds) : WaitForSeconds(seconds);
     public static class Time { public static float deltaTime; }
-    public static class Random { static System.Random random = new(); public static int Range(int min, int max) => random.Next(min, max); }
+    public static class Random { public static int Range(int min, int max) => System.Random.Shared.Next(min, max); }
 
     public static class PlayerPrefs
     {
@@ -67,7 +67,6 @@ namespace UnityEngine
             if (routine.MoveNext()) waiting.Add((owner, routine, time + ((routine.Current as WaitForSeconds)?.seconds ?? 0)));
         }
 
-        // One frame: Start before a behaviour's first Update, then Update, then the due coroutines.
         public static void RunFrame(float deltaTime)
         {
             Time.deltaTime = deltaTime;

@@ -19,7 +19,7 @@ public class Tests
         }
         PlayerLoop.RunFrame(1);
         Assert.Equal("8-Tempo", SceneManager.loadedScene);
-        Assert.Equal("0:13", Program.text.text);
+        Assert.Equal("0:09", Program.text.text);
     }
 
     [Fact]
@@ -29,8 +29,8 @@ public class Tests
         var stage = Program.stage;
         var front = stage.frontCard;
         float[] slots = { 0, 1, 2, 3, 4, 5, 6, 7 };
-        stage.cardLocksX = (float[])slots.Clone();
-        stage.cardLocksY = (float[])slots.Clone();
+        stage.cardLocksX = [.. slots];
+        stage.cardLocksY = [.. slots];
         PlayerLoop.RunFrame(65.4f);
         Assert.Equal("1:05", stage.myTimer.text);
         var at = stage.backCard.Select(b => b.transform.localPosition);
@@ -67,9 +67,13 @@ public class Tests
     {
         SceneManager.LoadScene("0-Menu");
         PlayerLoop.RunFrame(0);
+        var first = Program.music.gameObject;
         Program.buttons.chamarTela("1-Fase");
-        Assert.Contains(Program.music.gameObject, SceneManager.objects);
+        Assert.Contains(first, SceneManager.objects);
         Assert.False(Program.music.mute);
+        Program.buttons.chamarTela("0-Menu");
+        PlayerLoop.RunFrame(0);
+        Assert.DoesNotContain(first, SceneManager.objects);
     }
 
     [Fact]

@@ -12,10 +12,10 @@ public class CardMatching : MonoBehaviour
 {
     public GameObject[] frontCard;
     public GameObject[] backCard;
-    GameObject cardA;
-    GameObject cardB;
-    GameObject cardAa;
-    GameObject cardBb;
+    GameObject backA;
+    GameObject backB;
+    GameObject frontA;
+    GameObject frontB;
 
 
     int firstId;
@@ -97,8 +97,8 @@ public class CardMatching : MonoBehaviour
             {
                 frontCard[cardID].SetActive(true);
                 turnedUp.Add(cardID);
-                cardA = backCard[cardID];
-                cardAa = frontCard[cardID];
+                backA = backCard[cardID];
+                frontA = frontCard[cardID];
                 currentIndex++;
                 firstId = cardID;
             }
@@ -107,8 +107,8 @@ public class CardMatching : MonoBehaviour
             {
                 frontCard[cardID].SetActive(true);
                 turnedUp.Add(cardID);
-                cardB = backCard[cardID];
-                cardBb = frontCard[cardID];
+                backB = backCard[cardID];
+                frontB = frontCard[cardID];
                 flag = false;
                 CardIdentification();
                 currentIndex++;
@@ -125,7 +125,7 @@ public class CardMatching : MonoBehaviour
 
     public void CardIdentification()
     {
-        if (cardAa.tag == cardBb.tag)
+        if (frontA.tag == frontB.tag)
         {
             StartCoroutine(PauseDestroy());
 
@@ -141,10 +141,10 @@ public class CardMatching : MonoBehaviour
     {
         // Keeps the pair visible for a moment before it is destroyed.
         yield return new WaitForSeconds(0.9f);
-        Destroy(cardA);
-        Destroy(cardB);
-        Destroy(cardAa);
-        Destroy(cardBb);
+        Destroy(backA);
+        Destroy(backB);
+        Destroy(frontA);
+        Destroy(frontB);
         currentIndex = 0;
         matchedUp = matchedUp + 2;
         flag = true;
@@ -156,8 +156,8 @@ public class CardMatching : MonoBehaviour
     IEnumerator PauseView()
     {
         yield return new WaitForSecondsRealtime(0.9f);
-        cardAa.SetActive(false);
-        cardBb.SetActive(false);
+        frontA.SetActive(false);
+        frontB.SetActive(false);
         currentIndex = 0;
         flag=true;
         timeLeft -= Time.deltaTime;

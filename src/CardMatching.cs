@@ -21,7 +21,7 @@ public class CardMatching : MonoBehaviour
     int firstId;
     int currentIndex;
     int matchedUp;
-    bool flag = true;
+    bool ready = true;
     List<int> turnedUp = new List<int>(2);
     
 
@@ -90,8 +90,8 @@ public class CardMatching : MonoBehaviour
     public void CardCaptor(int cardID)
     {
 
-        // flag is false while a pair is on show, so clicks during the 0.9 s pause are ignored.
-        if (flag)
+        // ready is false while a pair is on show, so clicks during the 0.9 s pause are ignored.
+        if (ready)
         {
             if (currentIndex < 1)
             {
@@ -109,7 +109,7 @@ public class CardMatching : MonoBehaviour
                 turnedUp.Add(cardID);
                 backB = backCard[cardID];
                 frontB = frontCard[cardID];
-                flag = false;
+                ready = false;
                 CardIdentification();
                 currentIndex++;
             }
@@ -147,7 +147,7 @@ public class CardMatching : MonoBehaviour
         Destroy(frontB);
         currentIndex = 0;
         matchedUp = matchedUp + 2;
-        flag = true;
+        ready = true;
         // Runs the completion check at once, without waiting for the next frame.
         timeLeft -= Time.deltaTime;
         Update();
@@ -159,7 +159,7 @@ public class CardMatching : MonoBehaviour
         frontA.SetActive(false);
         frontB.SetActive(false);
         currentIndex = 0;
-        flag=true;
+        ready=true;
         timeLeft -= Time.deltaTime;
         Update();
     }
